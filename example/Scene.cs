@@ -118,7 +118,6 @@ public class Scene
     // Presses the left mouse button at the first x and drags it through the others, a frame each.
     public static void Drag(params float[] xs)
     {
-        Input.mousePosition = new Vector3(xs[0], 0);
         Input.SetMouseButton(0, true);
         foreach (var x in xs)
         {
