@@ -52,13 +52,13 @@ public class Rider : MonoBehaviour
             {
                 Debug.Log("WIN!");
                 GameController.inst.Win();
-                DOVirtual.DelayedCall(0.7f, multiCamera.LossFallZoom);
+                DOVirtual.DelayedCall(0.7f, multiCamera.VictoryFallZoom);
             }
             else
             {
                 Debug.Log("LOSE!");
                 GameController.inst.Lose();
-                DOVirtual.DelayedCall(0.7f, multiCamera.VictoryFallZoom);
+                DOVirtual.DelayedCall(0.7f, multiCamera.LossFallZoom);
             }
         }
 

@@ -53,8 +53,8 @@ public class RoundTests
     [Theory]
     [InlineData("strike", true, States.win, 3)] // victoryZoom
     [InlineData("strike", false, States.lose, 3)]
-    [InlineData("ground", true, States.win, 6)] // lossFallZoom
-    [InlineData("ground", false, States.lose, 4)] // victoryFallZoom
+    [InlineData("ground", true, States.win, 4)] // victoryFallZoom
+    [InlineData("ground", false, States.lose, 6)] // lossFallZoom
     [InlineData("fall", true, States.win, 4)]
     [InlineData("fall", false, States.lose, 6)]
     public void TheRiderEndsTheRound(string how, bool enemyRider, States state, float zoom)
