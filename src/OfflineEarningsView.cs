@@ -65,7 +65,7 @@ public class OfflineEarningsView : MonoBehaviour
             // Whole hours only. Example: level 2 and 5.9 hours gives 10*2*5 = 100. After 100 hours
             // it gives the cap, 10*2*48 = 960.
             rewardCoins = Math.Min((hourlyCoinsPerLevel * earningsLvl * (int)offlineTime.TotalHours), maxDailyCoins);
-            coinsText.text = Mathf.RoundToInt(rewardCoins).ToString();
+            coinsText.text = rewardCoins.ToString();
             view.SetActive(true);
             // The triple-reward button shows only if a rewarded video is ready.
             btnClaim_x3.SetActive(MyAD.IsVideoReady("double_mfzs"));
