@@ -72,7 +72,7 @@ public class Rider : MonoBehaviour
             return;
 
         // Only weapon layers 11 and 12 count as a hit.
-        bool bodyWeaponCollision = collision.gameObject.layer == 11 || collision.gameObject.layer == 12; ;//if body collide with enemy weapom(11) or player weapon(12)
+        bool bodyWeaponCollision = collision.gameObject.layer == 11 || collision.gameObject.layer == 12;//if body collide with enemy weapon(11) or player weapon(12)
         bool bodySelfWeaponCollision = collision.gameObject.layer == 17/*player weapon*/ || collision.gameObject.layer == 18/*enemy weapon*/;//if body collide with self weapon
 
         if (bodyWeaponCollision && collision.gameObject.GetComponent<Weapon>())//if hit by weapon
